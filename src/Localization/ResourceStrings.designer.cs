@@ -1,0 +1,65 @@
+namespace Localization {
+    /// <summary>
+    ///   一个强类型的资源类，用于查找本地化的字符串等。
+    /// </summary>
+    // 此类是由 StronglyTypedResourceBuilder
+    // 类通过类似于 ResGen 或 Visual Studio 的工具自动生成的。
+    // 若要添加或移除成员，请编辑 .ResX 文件，然后重新运行 ResGen
+    // (以 /str 作为命令选项)，或重新生成 VS 项目。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class ResourceStrings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal ResourceStrings() {
+        }
+        
+        /// <summary>
+        ///   返回此类使用的缓存的 ResourceManager 实例。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager 已创建资源管理器的临时实例 = new global::System.Resources.ResourceManager("EZR16jXsNMu5Senr9g.AO2T6kG8pCsSWsvHbJ", typeof(ResourceStrings).Assembly);
+                    resourceMan = 已创建资源管理器的临时实例;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   使用此强类型资源类，为所有资源查找
+        ///   覆盖当前线程的 CurrentUICulture 属性。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string GetTextFirst() {
+            return ResourceManager.GetString("HcpM8BZqO", resourceCulture);
+        }
+        
+        internal static string GetTextSecond() {
+            return ResourceManager.GetString("WfKaxHIdY", resourceCulture);
+        }
+        
+        internal static string GetTextThird() {
+            return ResourceManager.GetString("pl01xMJ0e", resourceCulture);
+        }
+
+        internal static string GetTextFourth() {
+            return ResourceManager.GetString("BAUPMAcHy", resourceCulture);
+        }
+    }
+}
