@@ -50,6 +50,14 @@ namespace DetectionTool2.Bizlogic
 
 		public string CSPName;
 
+		public string SignatureCheckType;
+
+		public string BZTCertNum;
+
+		public string MP_ServerURL;
+
+		public string CanOpenNewFile;
+
 		private Dictionary<string, string> versions;
 
 		private string driverVersions;
@@ -159,6 +167,10 @@ namespace DetectionTool2.Bizlogic
             // Starts as empty rather than null so string comparisons on LogLevel do not throw
             // before a level is set.
             LogLevel = string.Empty;
+            // Empty means no certificate number and no server URL, which is what the viewer tests
+            // for with "".
+            BZTCertNum = string.Empty;
+            MP_ServerURL = string.Empty;
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace IPCCheckServer.SignCheck
                 if (_instance == null)
                 {
                     Assembly ass = Assembly.Load("MessageObject");
-                    string instanceType = MessageObject.DetectionContext.Instance.SignatureCheckType;
+                    string instanceType = DetectionTool2.Bizlogic.DetectionContext.Instance.SignatureCheckType;
 
                     // The configured type name is appended to this namespace and looked up in the
                     // MessageObject assembly; a name with no matching class ends in the exception

@@ -1,7 +1,7 @@
 using Alvorio.ZTB.WebControls;
 using Alvorio.ZTB.WebControls.Definition;
 using Alvorio.ZTB.WebControls.EpDocShowCtl;
-using MessageObject;
+using DetectionTool2.Bizlogic;
 using System;
 using System.ComponentModel;
 using System.Drawing;
