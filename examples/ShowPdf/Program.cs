@@ -1,5 +1,6 @@
 using Alvorio.ZTB.WebControls.Definition;
 using DetectionTool2.Bizlogic;
+using IPCCheckServer.SignCheck;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -23,6 +24,8 @@ namespace ShowPdf
             Console.WriteLine(obj);
             Console.WriteLine(js);
             Console.WriteLine("CopyView: " + viewer.CopyView(pdf));
+            Console.WriteLine("SignControl.Instance: " + SignControl.Instance.GetType());
+            Console.WriteLine("CopyPDFFile: " + new SignControl().CopyPDFFile(Path.GetDirectoryName(pdf), Path.GetFileName(pdf)));
 
             Form form = new Form();
             form.Text = pdf;
