@@ -3,6 +3,7 @@ using DetectionTool2.Bizlogic;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using TorveRex.Bizlogic.Component;
 using Xunit;
 
@@ -113,6 +114,19 @@ namespace Tests
             using (FileShowCtl ctl = new FileShowCtl())
             {
                 AssertCopiedBeside(source, ctl.CopyView(source));
+            }
+        }
+
+        [Fact]
+        public void LoadKeepsTheFileTheControlWasGiven()
+        {
+            string source = NewSource();
+            using (Form form = new Form())
+            using (FileShowCtl ctl = new FileShowCtl(((int)DocType.BizlogicPdfbookmark).ToString(), source))
+            {
+                form.Controls.Add(ctl);
+                form.Show();
+                Assert.Equal(source, ctl.FilePathName);
             }
         }
 

@@ -60,7 +60,7 @@ namespace TorveRex.Bizlogic.Component
             }
 
             //初始化控件
-            ShowFile(Application.StartupPath + "\\checkpage.htm", true);
+            ShowFile(FilePathName, true);
             // Exposes this control to page script, which is how the page reaches the public
             // methods such as CombinePDFSign and DelPDFSign.
             wbx_测评展示.ObjectForScripting = this;
