@@ -163,7 +163,7 @@ namespace TorveRex.Bizlogic.Component
                 }
                 else
                 {
-                    DocShowCtl1.CanOpenCloseFile = (DetectionContext.Instance.CanOpenNewFile == true.ToString() ? true : false);
+                    DocShowCtl1.CanOpenCloseFile = DetectionContext.Instance.CanOpenNewFile == true.ToString();
                 }
                 DocShowCtl1.CanHandSignFile = false;
                 DocShowCtl1.CanRemarkFile = true;
@@ -184,9 +184,7 @@ namespace TorveRex.Bizlogic.Component
             #endregion
 
             #region 在js的页面上 加载对象
-            StringBuilder strB = new StringBuilder();
-            strB.Append(Doc.CreateObjScript(DocShowCtl1, wbx_测评展示.Size.Width, wbx_测评展示.Size.Height));
-            ObjContent = strB.ToString();
+            ObjContent = Doc.CreateObjScript(DocShowCtl1, wbx_测评展示.Size.Width, wbx_测评展示.Size.Height);
             #endregion
 
 
@@ -276,8 +274,6 @@ namespace TorveRex.Bizlogic.Component
                 // loading the file.
                 System.Threading.Thread.Sleep(1000);
             }
-
-            string strCode = wbx_测评展示.Document.Body.InnerHtml;
         }
 
         public string strNewFileName = "";
