@@ -207,11 +207,11 @@ namespace TorveRex.Bizlogic.Component
             strScript.Append(DocShowCtlID + ".CloseFile = function(){" + Doc.CloseScript() + "};");
             strScript.AppendLine(DocShowCtlID + ".FormSign = function(){};");
 
-            string tempStr = Doc.FunctionScript(DocShowCtl1);
-            strScript.Append(tempStr);
+            string functionScript = Doc.FunctionScript(DocShowCtl1);
+            strScript.Append(functionScript);
             // A default start function is added only when the plug-in script does not already
             // declare one under the same name.
-            if (!tempStr.Contains("var " + FunName))
+            if (!functionScript.Contains("var " + FunName))
             {
                 strScript.Append(DocShowCtlID + "Fun = function () {for (var name in ctlList) { if (name.startWith('DocShowCtl1')) { ctlList[name].OpenFile(''); return } } };"); //初始化加载
             }
@@ -249,16 +249,16 @@ namespace TorveRex.Bizlogic.Component
             }
 
             //创建控件
-            string PrdContent;
+            string ObjContent;
             string JSContent;
-            CreateCtrContent(out PrdContent, out JSContent);
-            if (string.IsNullOrEmpty(PrdContent))
+            CreateCtrContent(out ObjContent, out JSContent);
+            if (string.IsNullOrEmpty(ObjContent))
             {
                 return;
             }
 
             //控件Obj code 文档
-            wbx_测评展示.Document.InvokeScript("AddDivCtl", new object[] { PrdContent });
+            wbx_测评展示.Document.InvokeScript("AddDivCtl", new object[] { ObjContent });
 
             //控件Js code 文档
             wbx_测评展示.Document.InvokeScript("AddJsCtl", new object[] { JSContent });
