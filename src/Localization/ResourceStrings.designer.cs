@@ -25,8 +25,8 @@ namespace Localization {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager 已创建资源管理器的临时实例 = new global::System.Resources.ResourceManager("EZR16jXsNMu5Senr9g.AO2T6kG8pCsSWsvHbJ", typeof(ResourceStrings).Assembly);
-                    resourceMan = 已创建资源管理器的临时实例;
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("EZR16jXsNMu5Senr9g.AO2T6kG8pCsSWsvHbJ", typeof(ResourceStrings).Assembly);
+                    resourceMan = temp;
                 }
                 return resourceMan;
             }
